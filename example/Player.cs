@@ -18,6 +18,7 @@ public static class Player {
 	// As at a launch: the prefs kept in that file, the scene loaded and its first frame run.
 	public static void Launch (string prefsFile, string scene) {
 		Engine.scenes["Scene1"] = Scenes.Scene1;
+		Engine.scenes["Touch"] = Scenes.Touch;
 		Resources.folder = Path.Combine (AppContext.BaseDirectory, "Assets", "Resources");
 		PlayerPrefs.Open (prefsFile);
 		Application.LoadLevel (scene);

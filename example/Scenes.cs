@@ -62,6 +62,28 @@ public static class Scenes {
 			if (f.FieldType == typeof(GameObject)) f.SetValue (game, Engine.objects.Find (o => o.name == f.Name));
 	}
 
+	// The touch components: ficha, held by the stops at the markers topeX and topeY, and barra, that slides back.
+	public static void Touch () {
+		cam = MainCamera ();
+		GameObject ficha = Make ("ficha", null, 0, 0);
+		DraggableObject d = Draggable (ficha, 1, 1, AllowedDragDirections.Free, false);
+		d.objectWidth = 60;
+		d.objectHeight = 80;
+		ficha.AddComponent<StopATXPosition> ().positionToMaintain = Make ("topeX", null, -2, 0).transform;
+		ficha.AddComponent<StopATYPosition> ().positionToMaintain = Make ("topeY", null, 0, -2).transform;
+		Draggable (Make ("barra", null, 0, 3), 3, 0.5f, AllowedDragDirections.Horizontal, true);
+	}
+
+	static DraggableObject Draggable (GameObject o, float width, float height, AllowedDragDirections direction, bool returns) {
+		DraggableObject d = o.AddComponent<DraggableObject> ();
+		d.co = o.AddComponent<BoxCollider> ();
+		d.co.size = new Vector3 (width, height, 1);
+		d.mainCam = cam;
+		d.direction = direction;
+		d.returnToInitialPosition = returns;
+		return d;
+	}
+
 	static Camera MainCamera () {
 		GameObject o = Make ("Main Camera", null, 0, 0, -10);
 		o.AddComponent<CameraScaleScript> ();
