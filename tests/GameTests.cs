@@ -153,6 +153,34 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void RelaunchResumesTheSavedDoll () {
+		MakeDoll ("btnOdio", "lm2");
+		Play ("drag magial1 char2", "drag magial2 char2", "drag magial3 char2");
+		Player.Launch (prefs, "Scene1");
+		Assert.False (Named ("Datos").activeSelf);
+		Assert.NotNull (Drawn ("Juan"));
+		Assert.True (Named ("listaMagiaLukumi").activeSelf);
+		Assert.True (Named ("char2").activeSelf);
+		Assert.Equal (0.3f * 240, GUI.drawn.Last (d => d.kind == "group").rect.width, 3);
+	}
+
+	[Fact]
+	public void ResumedFullBarRestsForADayAfterTheFinalMagic () {
+		MakeDoll ("btnAmor", "cm1");
+		FillBar ("magiac5");
+		Play ("drag magiac6 char1");
+		Player.Launch (prefs, "Scene1");
+		Assert.NotNull (Drawn ("Suficiente amor por ahora, regresa en 24 horas para una dosis más de besos y caricias"));
+		Assert.False (Named ("magiac6").activeSelf);
+
+		PlayerPrefs.SetString ("avatarTime_1", DateTime.Now.AddHours (-25).ToString ());
+		Player.Launch (prefs, "Scene1");
+		Assert.True (Named ("magiac6").activeSelf);
+		Assert.True (Named ("destello").activeSelf);
+		Assert.False (Named ("laterMsg").activeSelf);
+	}
+
+	[Fact]
 	public void HomeGoesBackToTheDataScreen () {
 		MakeDoll ("btnAmor", "cm1");
 		Play ("tap btnHome");

@@ -698,6 +698,7 @@ public class GameScript : MonoBehaviour {
 				lastMagicDate = Convert.ToDateTime (System.DateTime.Now.AddDays(-1).ToString());
 				
 				currentSlotNumber = i;
+				PlayerPrefs.SetInt ("sessionNumber", i);
 				
 				break;
 			}
@@ -717,6 +718,7 @@ public class GameScript : MonoBehaviour {
 
 	void returnToHome() {
 
+		PlayerPrefs.SetInt ("sessionNumber", 0);
 		Application.LoadLevel ("Scene1");
 
 	}
