@@ -65,7 +65,6 @@ namespace UnityEngine {
 				if (near > far) return false;
 			}
 			hitInfo.distance = near;
-			hitInfo.point = ray.GetPoint (near);
 			return true;
 		}
 	}

@@ -45,7 +45,7 @@ namespace UnityEngine {
 			Send ("Awake");
 			Send ("Start");
 			Triggers ();
-			if (touches.Length > 0 && touches[0].phase == TouchPhase.Began) {
+			if (touches.Length > 0 && touches[0].phase == TouchPhase.Began && Camera.main) {
 				pressed = UnderMouse ();
 				if (pressed) pressed.SendMessage ("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
 			}

@@ -107,7 +107,6 @@ namespace UnityEngine {
 	}
 
 	public struct RaycastHit {
-		public Vector3 point;
 		public float distance;
 	}
 
