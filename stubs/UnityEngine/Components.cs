@@ -20,8 +20,10 @@ namespace UnityEngine {
 
 		public static Camera main {
 			get {
-				foreach (GameObject o in Engine.objects)
-					if (o.activeInHierarchy && o.GetComponent<Camera> ()) return o.GetComponent<Camera> ();
+				foreach (GameObject o in Engine.objects) {
+					Camera c = o.GetComponent<Camera> ();
+					if (c && o.activeInHierarchy) return c;
+				}
 				return null;
 			}
 		}

@@ -118,11 +118,13 @@ namespace UnityEngine {
 			GameObject nearest = null;
 			float distance = float.MaxValue;
 			RaycastHit hit;
-			foreach (GameObject o in objects)
-				if (o.activeInHierarchy && o.GetComponent<Collider> () && o.GetComponent<Collider> ().Raycast (ray, out hit, distance)) {
+			foreach (GameObject o in objects) {
+				Collider c = o.GetComponent<Collider> ();
+				if (c && o.activeInHierarchy && c.Raycast (ray, out hit, distance)) {
 					nearest = o;
 					distance = hit.distance;
 				}
+			}
 			return nearest;
 		}
 	}
