@@ -115,6 +115,11 @@ public class GameTests {
 		Assert.False (Named ("listaMagiaLukumi").activeSelf);
 		Assert.True (Named ("char2").activeSelf);
 		Assert.False (Named ("char1").activeSelf);
+
+		Play ("tap btnHome", "tap BGroundSexoMujer", "tap cf4", "type 1 Ana", "type 2 celos", "tap btnIniciar");
+		Assert.True (Named ("char4").activeSelf);
+		Player.Launch (prefs, "Scene1");
+		Assert.True (Named ("char4").activeSelf);
 	}
 
 	[Fact]

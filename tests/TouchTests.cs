@@ -52,21 +52,21 @@ public class TouchTests {
 
 	[Fact]
 	public void StopsPutAnObjectPushedPastTheMarkerBackOnIt () {
-		GameTests.Play ("drag ficha 80,400");
-		Near (At ("topeX"), At ("ficha"));
-		GameTests.Play ("drag ficha 240,200");
-		Near (At ("topeY"), At ("ficha"));
+		GameTests.Play ("drag ficha 80,500");
+		Near (new Vector3 (-2, 1.25f, 0), At ("ficha"));
+		GameTests.Play ("drag ficha 300,200");
+		Near (new Vector3 (0.95f, -2, 0), At ("ficha"));
 
 		StopATXPosition stopX = GameTests.Named ("ficha").GetComponent<StopATXPosition> ();
 		StopATYPosition stopY = GameTests.Named ("ficha").GetComponent<StopATYPosition> ();
 		stopX.freezeLeft = false;
 		stopX.freezeRight = true;
 		stopY.freezeUp = false;
-		GameTests.Play ("drag ficha 400,400");
-		Near (At ("topeX"), At ("ficha"));
+		GameTests.Play ("drag ficha 400,300");
+		Near (new Vector3 (-2, -1.25f, 0), At ("ficha"));
 		stopX.freezeRight = false;
 		stopY.freezeDown = true;
-		GameTests.Play ("drag ficha 240,600");
-		Near (At ("topeY"), At ("ficha"));
+		GameTests.Play ("drag ficha 180,600");
+		Near (new Vector3 (-0.95f, -2, 0), At ("ficha"));
 	}
 }

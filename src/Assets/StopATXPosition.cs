@@ -9,13 +9,13 @@ public class StopATXPosition : MonoBehaviour {
 	void Update () {
 		if(freezeLeft){
 			if(transform.position.x < positionToMaintain.position.x){
-				transform.position = Vector3.Lerp(transform.position, positionToMaintain.position, 1000);
+				transform.position = new Vector3(positionToMaintain.position.x, transform.position.y, transform.position.z);
 			}	
 		}
 		
 		if(freezeRight){
 			if(transform.position.x > positionToMaintain.position.x){
-				transform.position = Vector3.Lerp(transform.position, positionToMaintain.position, 1000);
+				transform.position = new Vector3(positionToMaintain.position.x, transform.position.y, transform.position.z);
 			}	
 		}
 	}

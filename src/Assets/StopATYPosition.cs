@@ -9,13 +9,13 @@ public class StopATYPosition : MonoBehaviour {
 	void Update () {
 		if(freezeUp){
 			if(transform.position.y < positionToMaintain.position.y){
-				transform.position = Vector3.Lerp(transform.position, positionToMaintain.position, 1000);
+				transform.position = new Vector3(transform.position.x, positionToMaintain.position.y, transform.position.z);
 			}	
 		}
 		
 		if(freezeDown){
 			if(transform.position.y > positionToMaintain.position.y){
-				transform.position = Vector3.Lerp(transform.position, positionToMaintain.position, 1000);
+				transform.position = new Vector3(transform.position.x, positionToMaintain.position.y, transform.position.z);
 			}	
 		}
 	}

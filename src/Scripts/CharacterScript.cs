@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class CharacterScript : MonoBehaviour {
 	
-	private Vector2 pos = new Vector2(Screen.width/100 * 20, Screen.height/20 * 17);
-	private Vector2 size = new Vector2(Screen.width/20 * 10, Screen.height/100 * 1);
+	private Vector2 pos;
+	private Vector2 size;
 	private float barDisplay; //current progress
 	private Texture2D progressBarEmpty;
 	private Texture2D progressBarFull;
@@ -65,6 +65,8 @@ public class CharacterScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		pos = new Vector2(Screen.width/100 * 20, Screen.height/20 * 17);
+		size = new Vector2(Screen.width/20 * 10, Screen.height/100 * 1);
 		barDisplay = PlayerPrefs.GetFloat("currentPoints");
 		textureBarEmpty = "Sprites/yellow-dot-bg";
 		textureBarFull = "Sprites/yellow-dot";

@@ -549,36 +549,44 @@ public class GameScript : MonoBehaviour {
 
 				switch (personaje) {
 
+				case "lm4":
 				case "lm1":
 					char1.SetActive (true);
 					break;
+				case "lm5":
 				case "lm2":
 					char2.SetActive (true);
 					break;
 				case "lm3":
 					char3.SetActive (true);
 					break;
+				case "lf4":
 				case "lf1":
 					char4.SetActive (true);
 					break;
+				case "lf5":
 				case "lf2":
 					char5.SetActive (true);
 					break;
 				case "lf3":
 					char6.SetActive (true);
 					break;
+				case "cm4":
 				case "cm1":
 					char1.SetActive (true);
 					break;
+				case "cm5":
 				case "cm2":
 					char2.SetActive (true);
 					break;
 				case "cm3":
 					char3.SetActive (true);
 					break;
+				case "cf4":
 				case "cf1":
 					char4.SetActive (true);
 					break;
+				case "cf5":
 				case "cf2":
 					char5.SetActive (true);
 					break;
@@ -621,36 +629,44 @@ public class GameScript : MonoBehaviour {
 
 			switch (personaje) {
 
+			case "lm4":
 			case "lm1":
 				char1.SetActive (true);
 				break;
+			case "lm5":
 			case "lm2":
 				char2.SetActive (true);
 				break;
 			case "lm3":
 				char3.SetActive (true);
 				break;
+			case "lf4":
 			case "lf1":
 				char4.SetActive (true);
 				break;
+			case "lf5":
 			case "lf2":
 				char5.SetActive (true);
 				break;
 			case "lf3":
 				char6.SetActive (true);
 				break;
+			case "cm4":
 			case "cm1":
 				char1.SetActive (true);
 				break;
+			case "cm5":
 			case "cm2":
 				char2.SetActive (true);
 				break;
 			case "cm3":
 				char3.SetActive (true);
 				break;
+			case "cf4":
 			case "cf1":
 				char4.SetActive (true);
 				break;
+			case "cf5":
 			case "cf2":
 				char5.SetActive (true);
 				break;
