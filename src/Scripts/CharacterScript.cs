@@ -70,10 +70,10 @@ public class CharacterScript : MonoBehaviour {
 		barDisplay = PlayerPrefs.GetFloat("currentPoints");
 		textureBarEmpty = "Sprites/yellow-dot-bg";
 		textureBarFull = "Sprites/yellow-dot";
-		progressBarEmpty = (Texture2D)(Resources.Load(textureBarEmpty, typeof(Texture2D)) as Texture2D);
-		progressBarFull = (Texture2D)(Resources.Load(textureBarFull, typeof(Texture2D)) as Texture2D);
+		progressBarEmpty = Resources.Load(textureBarEmpty, typeof(Texture2D)) as Texture2D;
+		progressBarFull = Resources.Load(textureBarFull, typeof(Texture2D)) as Texture2D;
 		textureBarBG = "Sprites/barra_de_ataque";
-		progressBarBG = (Texture2D)(Resources.Load(textureBarBG, typeof(Texture2D)) as Texture2D);
+		progressBarBG = Resources.Load(textureBarBG, typeof(Texture2D)) as Texture2D;
 
 		anim = gameObject.GetComponent<Animator>();
 		
@@ -242,8 +242,7 @@ public class CharacterScript : MonoBehaviour {
 		}
 		else {
 			if (typeScript.typeVudu == "amor") {
-				System.TimeSpan diff = typeScript.lastMagicDate.Subtract(System.DateTime.Now);
-				double totalHoursPassed = diff.TotalHours;
+				double totalHoursPassed = typeScript.lastMagicDate.Subtract(System.DateTime.Now).TotalHours;
 				if (totalHoursPassed <= -24) {
 					magiaC6.SetActive(true);
 					destello.SetActive(true);
