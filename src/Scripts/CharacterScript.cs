@@ -117,7 +117,7 @@ public class CharacterScript : MonoBehaviour {
 		laterMsg.SetActive(false);
 		comebackTxt.fontSize = Screen.height/35;
 		comebackTxt.wordWrap = true;
-		comebackTxt.normal.textColor = new Color(1f, 1f, 1f, 1f);
+		comebackTxt.normal.textColor = Color.white;
 		comebackTxt.fontStyle = FontStyle.Bold;
 		comebackTxt.alignment = TextAnchor.MiddleCenter;
 		

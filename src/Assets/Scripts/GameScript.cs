@@ -60,13 +60,13 @@ public class GameScript : MonoBehaviour {
 
 		title.fontSize = Screen.height / 15;
 		title.wordWrap = true;
-		title.normal.textColor = new Color (1, 1, 1, 1);
+		title.normal.textColor = Color.white;
 		title.fontStyle = FontStyle.Bold;
 		title.alignment = TextAnchor.MiddleCenter;
 
 		subTitle.fontSize = Screen.height / 30;
 		subTitle.wordWrap = true;
-		subTitle.normal.textColor = new Color (1, 1, 1, 1);
+		subTitle.normal.textColor = Color.white;
 		subTitle.fontStyle = FontStyle.Bold;
 		subTitle.alignment = TextAnchor.MiddleCenter;
 
@@ -78,7 +78,7 @@ public class GameScript : MonoBehaviour {
 
 		text.fontSize = Screen.height / 35;
 		text.wordWrap = true;
-		text.normal.textColor = new Color (1, 1, 1, 1);
+		text.normal.textColor = Color.white;
 		text.fontStyle = FontStyle.Normal;
 		text.alignment = TextAnchor.MiddleLeft;
 
@@ -93,7 +93,7 @@ public class GameScript : MonoBehaviour {
 
 		inputTxtStyle.fontSize = Screen.height / 35;
 		inputTxtStyle.normal.background = textureLoadScroll;
-		inputTxtStyle.normal.textColor = new Color (1, 1, 1, 1);
+		inputTxtStyle.normal.textColor = Color.white;
 
 		Datos = GameObject.Find ("Datos");
 		Juego = GameObject.Find ("Juego");
