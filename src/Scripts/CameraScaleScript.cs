@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CameraScaleScript : MonoBehaviour {
 
-	Font f;
+	Font font;
 
 	private const float aspect = 0.76f;
 	private const float orthographicSize = 5f;
@@ -14,8 +14,8 @@ public class CameraScaleScript : MonoBehaviour {
 		Camera.main.projectionMatrix = Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, 
 		                                               -orthographicSize, orthographicSize,
 		                                               camera.nearClipPlane, camera.farClipPlane);
-		f = (Font)Resources.Load("Fonts/Roboto-Medium");
-		if (!f) {
+		font = (Font)Resources.Load("Fonts/Roboto-Medium");
+		if (!font) {
 			Debug.LogError("No font found, assign one in the inspector.");
 			return;
 		}
@@ -23,6 +23,6 @@ public class CameraScaleScript : MonoBehaviour {
 	
 	void OnGUI () 
 	{
-		GUI.skin.font = f;
+		GUI.skin.font = font;
 	}
 }
