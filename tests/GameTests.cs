@@ -1,4 +1,4 @@
-// The jobs of scene Scene1, played through the example's commands as standard input plays them.
+// The game in scene Scene1, played through the example's commands as standard input plays them.
 using System;
 using System.Globalization;
 using System.IO;
